@@ -10,14 +10,10 @@ namespace Plugin.App.Extensions
     {
         public static string GetDepartmentId(this IOperationService operationService)
         {
-            Guid Department = Guid.Empty;
-            Department.ToString();
             return operationService.GetHostRestaurant().DepartmentId.ToString();
         }
         public static string GetDepartmentCode(this IOperationService operationService)
         {
-            Guid Department = Guid.Empty;
-            Department.ToString();
             return operationService.GetHostRestaurant().DepartmentCode.ToString();
         }
         public static Resto.Front.Api.Data.Security.IUser GetCourier(this IOperationService operationService, IAppCache cache)
